@@ -64,7 +64,7 @@ public static class Host
 		foreach (FieldInfo f in typeof(GUIManager).GetFields())
 		{
 			if (typeof(Texture).IsAssignableFrom(f.FieldType)) f.SetValue(gui, Image(f.Name));
-			if (f.FieldType == typeof(Texture[])) f.SetValue(gui, Images(f.Name, f.Name == "timerImages" ? 3 : 10));
+			if (f.FieldType == typeof(Texture[])) f.SetValue(gui, Images(f.Name, f.Name == "timerImages" ? 3 : 99));
 		}
 		gui.mainCamera = camera.GetComponent<Camera>();
 		gui.guiLayer = 1 << 5;

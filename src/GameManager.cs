@@ -22,6 +22,24 @@ public class GameManager : MonoBehaviour {
 	void Awake()
 	{
 		managerEnemy = EnemyManager.instance;
+		SmartIAP.Instance().purchaseSucceeded = OnPurchase;
+	}
+	
+	// Each product the store reports as bought or restored.
+	void OnPurchase(string productId)
+	{
+		switch(productId)
+		{
+		case "com.inapp.medium":
+			GUIManager.instance.hasFighter = true;
+			break;
+		case "com.inapp.top":
+			GUIManager.instance.hasBomber = true;
+			break;
+		case "com.inapp.moreliv":
+			GUIManager.instance.currentUI = GUIManager.MainGUI.RestoreMenu;
+			break;
+		}
 	}
 	
 	public void StartGame()

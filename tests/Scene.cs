@@ -17,6 +17,8 @@ public abstract class Scene
 	{
 		Console.SetOut(log);
 		PlayerPrefs.DeleteAll();
+		SmartIAP.Instance().pays = false;
+		SmartIAP.Instance().sold.Clear();
 		if (save != null) save();
 		Host.Build();
 	}
