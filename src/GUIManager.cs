@@ -206,9 +206,9 @@ public class GUIManager : MonoBehaviour {
 					GoogleGPGS.Instance().SubmitScore("YOUR_LEADERBOARD_ID", managerGame.score);
 				ActivateChildren(overMenu,true);
 				managerAudio.PlayBackgroundMusic(Sound.MainMenu);
-					// The video ad flag is only set when the stored count is exactly 5, and the
-					// count is then reset to 0. Line 210 clears the flag again within this same
-					// case.
+					// The video ad flag is cleared here and only set again when the stored count is
+					// exactly 5; the count is then reset to 0.
+					canShowMovie = false;
 					int count = PlayerPrefs.GetInt("overTime");
 					if(count == 5)
 					{
@@ -222,7 +222,6 @@ public class GUIManager : MonoBehaviour {
 					ActivateChildren(congratsMenu,false);
 				}
 				mainCamera.GetComponent<Skybox>().enabled = false;
-				canShowMovie = false;
 				break;
 			case MainGUI.CongratsMenu:
 				canShowMovie = true;
@@ -501,6 +500,7 @@ public class GUIManager : MonoBehaviour {
 		managerAudio.PlayBackgroundMusic(Sound.MainMenu);
 		Fade.StartAlphaFade(fadeColor,true,2.0f,0.2f);
 		CheckSound();
+		CheckEffect();
 		}
 	
 	void CheckPlanes()

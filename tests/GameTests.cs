@@ -112,6 +112,17 @@ public class GameTests : Scene
 	}
 
 	[Fact]
+	public void EveryFifthGameOverShowsAVideoAd()
+	{
+		Start(() => PlayerPrefs.SetInt("overTime", 3));
+		string fourth = Play("tap play", "tap SPlay", "wait 9.5");
+		Assert.Contains("Chartboost: showInterstitial", fourth);
+		Assert.DoesNotContain("AdColony", fourth);
+		Assert.Contains("AdColony: ShowVideoAd", Play("tap play_again", "wait 8.5"));
+		Assert.Equal(0, PlayerPrefs.GetInt("overTime"));
+	}
+
+	[Fact]
 	public void NoGameOverWhileCollisionIsOff()
 	{
 		StartGame(JetFighter.Stealth);

@@ -7,13 +7,14 @@ public class MenuTests : Scene
 	[Fact]
 	public void StartOpensTheMainMenuWithTheSavedSettings()
 	{
-		Start(() => { PlayerPrefs.SetInt("canPlaySound", 0); PlayerPrefs.SetInt("plane", 2); });
+		Start(() => { PlayerPrefs.SetInt("canPlaySound", 0); PlayerPrefs.SetInt("canPlayFX", 0); PlayerPrefs.SetInt("plane", 2); });
 		string woke = log.ToString();
 		Assert.Contains("Chartboost: init", woke);
 		Assert.Contains("Chartboost: showInterstitial", woke);
 		Assert.DoesNotContain("AudioSource: play", woke);
 		Assert.Equal(GUIManager.MainGUI.MainMenu, gui.currentUI);
 		Assert.Equal("offImage", gui.sound.texture.name);
+		Assert.Equal("offImage", gui.soundFX.texture.name);
 		Assert.Contains("  Fade: ", Play("wait 0.1"));
 		Play("tap play", "tap SPlay");
 		Assert.Equal("Unlock FOR $1.99 ?", gui.textPrice.text);
