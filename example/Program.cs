@@ -111,7 +111,7 @@ public static class Host
 		Show();
 	}
 
-	public static void Show()
+	static void Show()
 	{
 		Console.WriteLine("screen: " + GUIManager.instance.currentUI + "  score: " + GameManager.instance.score + "  level: " + EnemyManager.instance.level);
 		foreach (GameObject g in GameObject.all.Where(g => g.activeInHierarchy))
