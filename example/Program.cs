@@ -1,5 +1,5 @@
 // The example host, the game's start: it builds the scene that Unity would load, then reads commands
-// from standard input (tap NAME, swipe left, swipe right, wait SECONDS), feeds their touches, runs the
+// from standard input (tap NAME, swipe left|right [PIXELS], wait SECONDS), feeds their touches, runs the
 // frames (30 a second) and after each command prints the screen, the score and level and each active
 // GUI element. Textures and clips are blank placeholders named after their fields.
 using System;
@@ -81,7 +81,7 @@ public static class Host
 	public static void Run(string command)
 	{
 		string[] words = command.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-		switch (words.Length == 2 ? words[0] : "")
+		switch (words.Length >= 2 ? words[0] : "")
 		{
 		case "tap":
 			GUITexture button = (GUITexture)Field(words[1]).GetValue(GUIManager.instance);
@@ -90,8 +90,8 @@ public static class Host
 			Feed(TouchPhase.Ended, at, 0);
 			break;
 		case "swipe":
-			// A finger's swipe across the screen below the buttons: 150 pixels in five moves.
-			float step = words[1] == "left" ? -30 : 30;
+			// A finger's swipe across the screen below the buttons: 150 pixels, or the given length, in five moves.
+			float step = (words[1] == "left" ? -1 : 1) * (words.Length > 2 ? float.Parse(words[2], CultureInfo.InvariantCulture) : 150) / 5;
 			Vector2 finger = new Vector2(480, 500);
 			Feed(TouchPhase.Began, finger, 0);
 			for (int k = 0; k < 5; k++)
@@ -105,7 +105,7 @@ public static class Host
 			for (int k = (int)Math.Round(float.Parse(words[1], CultureInfo.InvariantCulture) / frame); k > 0; k--) MonoBehaviour.RunFrame(frame);
 			break;
 		default:
-			Console.WriteLine("commands: tap NAME, swipe left, swipe right, wait SECONDS");
+			Console.WriteLine("commands: tap NAME, swipe left|right [PIXELS], wait SECONDS");
 			return;
 		}
 		Show();

@@ -83,7 +83,9 @@ public class GUIManager : MonoBehaviour {
 			{
 			case MainGUI.GameMenu:
 							charAnim.enabled = false;
-				CheckMissilePower((JetFighter)jetSelected);
+				// Resuming or continuing goes on with the same player, so its missile stock stays.
+				bool samePlayer = resuming || continuing;
+				if(!samePlayer) CheckMissilePower((JetFighter)jetSelected);
 			     if(planeAlert.activeSelf){
 					 ActivateChildren(planeAlert,false);
 				}
@@ -130,7 +132,7 @@ public class GUIManager : MonoBehaviour {
 				mainCamera.GetComponent<Skybox>().enabled = true;
 				// This runs a second time because the branches above may have changed the player
 				// or its state. It resets the missile stock and the fire timer.
-				CheckMissilePower((JetFighter)jetSelected);
+				if(!samePlayer) CheckMissilePower((JetFighter)jetSelected);
 				
 				break;
 			case MainGUI.MainMenu:
@@ -643,6 +645,7 @@ public class GUIManager : MonoBehaviour {
 		bool canCheckInput = false;
 		canCheckInput = true;
 		bool isSwiping = false;
+		bool dropped = false;
 		float currentXAxis = 0f;
 		Vector3 tPos = scrollBox.position;
 		foreach(Touch t in Input.touches){
@@ -670,6 +673,7 @@ public class GUIManager : MonoBehaviour {
 					if(_currentGUI == MainGUI.SelectPlane){
 					float distance = Vector2.Distance(startPos,endPos_1);
 					if(distance > comfortZone){
+					dropped = true;
 					currentXAxis = endPos_1.x - startPos.x;
 					float yAx = endPos_1.y - startPos.y;
 					// A swipe only counts if it is mostly horizontal, so a vertical drag does not
@@ -706,10 +710,11 @@ public class GUIManager : MonoBehaviour {
 					page--;
 				}
 				page = Mathf.Clamp(page,0,2);
-			}else {
+			}else if(dropped){
 				
-				// Without a swipe, the page closest to where the strip was dropped is chosen. The
-				// cut-offs fall between the page positions 0, -0.45 and -0.9.
+				// A drag that is no swipe picks the page closest to where the strip was dropped, on
+				// the frame the finger lifts. The cut-offs fall between the page positions 0, -0.45
+				// and -0.9. On later frames the strip eases to the plane already chosen.
 				if(tPos.x > -0.25f)
 				{
 					page = 0;
@@ -850,7 +855,7 @@ public class GUIManager : MonoBehaviour {
 				managerAudio.PlayEffect(SoundEffect.Button);
 			}else if(canLauchMissile && missile.HitTest(pos)){
 				float time1 = Time.time;
-				int differeceTime =	(int)(time1 - lastMissileFireTime);
+				float differeceTime =	time1 - lastMissileFireTime;
 				if(differeceTime > 0.7f){
 					managerEnemy.LaunchMissile();
 				}

@@ -67,6 +67,9 @@ public class MenuTests : Scene
 		Play("swipe left", "swipe left", "wait 2");
 		Assert.Equal(2, PlayerPrefs.GetInt("plane"));
 		Assert.Equal(-0.9f, gui.scrollBox.position.x, 3);
+		Play("swipe right 40", "wait 2");
+		Assert.Equal(1, PlayerPrefs.GetInt("plane"));
+		Assert.Equal(-0.45f, gui.scrollBox.position.x, 3);
 		Play("tap SBack");
 		Assert.Equal(GUIManager.MainGUI.MainMenu, gui.currentUI);
 	}
