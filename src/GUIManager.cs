@@ -67,14 +67,13 @@ public class GUIManager : MonoBehaviour {
 	public MainGUI currentUI {
 		get {return _currentGUI;}
 		set {
-			MainGUI newUI = value;
 			// Assigning the screen that is already showing does nothing, so the flags below are
 			// only consumed on a real change of screen.
-			if(newUI == _currentGUI){
+			if(value == _currentGUI){
 				return;
 			}
 			
-			_currentGUI = newUI;
+			_currentGUI = value;
 			
 			// Each case undoes the screen it came from, so the one-shot flags (changingPlane,
 			// replaying, resuming, continuing, restoredLiife, goingFromGame, alertShown,
@@ -411,7 +410,7 @@ public class GUIManager : MonoBehaviour {
 		jetSelected = PlayerPrefs.GetInt("plane");
 		// The saved plane index is also the index of its page in the selection strip: 0 = Stealth,
 		// 1 = Fighter, 2 = Bomber.
-		page = (int)jetSelected;
+		page = jetSelected;
 		managerAudio = AudioManager.instance;
 		managerEnemy = EnemyManager.instance;
 		managerGame = GameManager.instance;
@@ -642,8 +641,7 @@ public class GUIManager : MonoBehaviour {
 	float comfortZone = 30f;
 	void Update()
 	{
-		bool canCheckInput = false;
-		canCheckInput = true;
+		bool canCheckInput = true;
 		bool isSwiping = false;
 		bool dropped = false;
 		float currentXAxis = 0f;
@@ -700,7 +698,7 @@ public class GUIManager : MonoBehaviour {
 		if(canScroll){
 		// Paging starts from the current plane. A left swipe (negative x) moves to the next plane,
 		// and the result is clamped to the pages 0 to 2.
-		page = (int)jetSelected;
+		page = jetSelected;
 			if(isSwiping){
 				
 				if(currentXAxis < 0){
@@ -854,9 +852,7 @@ public class GUIManager : MonoBehaviour {
 				currentUI = MainGUI.Pause;
 				managerAudio.PlayEffect(SoundEffect.Button);
 			}else if(canLauchMissile && missile.HitTest(pos)){
-				float time1 = Time.time;
-				float differeceTime =	time1 - lastMissileFireTime;
-				if(differeceTime > 0.7f){
+				if(Time.time - lastMissileFireTime > 0.7f){
 					managerEnemy.LaunchMissile();
 				}
 			}else if(fire.HitTest(pos)){
