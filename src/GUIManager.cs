@@ -51,7 +51,7 @@ public class GUIManager : MonoBehaviour {
 	bool changingPlane;
 	bool continuing;
 	bool isOverMenu;
-	bool restoredLiife;
+	bool restoredLife;
 	bool alertShown;
 	[HideInInspector]
 	public bool cancelledPurchase;
@@ -61,7 +61,7 @@ public class GUIManager : MonoBehaviour {
 	Rect viewRect;
 	Rect scrollRect;
 	bool canScroll;
-	bool canLauchMissile;
+	bool canLaunchMissile;
 	//keep track of current GUI on screen
 	private MainGUI _currentGUI;
 	public MainGUI currentUI {
@@ -76,7 +76,7 @@ public class GUIManager : MonoBehaviour {
 			_currentGUI = value;
 			
 			// Each case undoes the screen it came from, so the one-shot flags (changingPlane,
-			// replaying, resuming, continuing, restoredLiife, goingFromGame, alertShown,
+			// replaying, resuming, continuing, restoredLife, goingFromGame, alertShown,
 			// cancelledPurchase) must be set before currentUI is assigned.
 			switch(_currentGUI)
 			{
@@ -116,8 +116,8 @@ public class GUIManager : MonoBehaviour {
 					managerGame.PauseGame(false);
 					managerAudio.PlayBackgroundMusic(Sound.JetFLying);
 					ActivateChildren(congratsMenu,false);
-				}else if(restoredLiife){
-					restoredLiife = false;
+				}else if(restoredLife){
+					restoredLife = false;
 					ActivateChildren(restorationMenu,false);
 					managerGame.ReSpawnPlayer();
 				}else{
@@ -312,10 +312,10 @@ public class GUIManager : MonoBehaviour {
 			// counter hidden.
 			if(_missileCount > 19)
 			{
-				canLauchMissile = true;
+				canLaunchMissile = true;
 			}else if(_missileCount == 0){
 				missile.color = new Color(tempColor.r,tempColor.g,tempColor.b,0.2f);
-				canLauchMissile = false;
+				canLaunchMissile = false;
 				missileCountText.enabled = false;
 			}else
 			{
@@ -462,11 +462,11 @@ public class GUIManager : MonoBehaviour {
 	IEnumerator RestoreLife()
 	{
 		// After three images (j = 0, 1, 2), the player is revived by switching to GameMenu with
-		// restoredLiife set.
+		// restoredLife set.
 		if( j >= 3)
 		{
 			j = 0;
-			restoredLiife = true;
+			restoredLife = true;
 			currentUI = MainGUI.GameMenu;
 			StopCoroutine("RestoreLife");
 			yield return null;
@@ -562,15 +562,15 @@ public class GUIManager : MonoBehaviour {
 	{
 		// Resetting the fire time lets the first missile launch right away.
 		lastMissileFireTime	= 0;
-		canLauchMissile = false;
+		canLaunchMissile = false;
 		switch(fighter)
 		{
 		case JetFighter.Stealth:
-			canLauchMissile = false;
+			canLaunchMissile = false;
 			break;
 		case JetFighter.Fighter:
 			if(hasFighter){
-			canLauchMissile = true;
+			canLaunchMissile = true;
 			missile.enabled = true;
 			_missileCount = 20;
 			Color temp = missile.color;
@@ -582,7 +582,7 @@ public class GUIManager : MonoBehaviour {
 		case JetFighter.Bomber:
 			if(hasBomber){
 			missile.enabled = true;
-			canLauchMissile = true;
+			canLaunchMissile = true;
 			// The Bomber gets 10000 missiles, a number large enough to act as unlimited.
 			_missileCount = 10000;
 			Color temp = missile.color;
@@ -592,7 +592,7 @@ public class GUIManager : MonoBehaviour {
 			}
 			break;
 		}
-		if(!canLauchMissile){
+		if(!canLaunchMissile){
 			missile.enabled = false;
 			missileCountText.enabled = false;
 		}else{
@@ -667,13 +667,13 @@ public class GUIManager : MonoBehaviour {
 					
 					break;
 				case TouchPhase.Ended:
-				Vector3 endPos_1 = t.position;
+				Vector3 endPos = t.position;
 					if(_currentGUI == MainGUI.SelectPlane){
-					float distance = Vector2.Distance(startPos,endPos_1);
+					float distance = Vector2.Distance(startPos,endPos);
 					if(distance > comfortZone){
 					dropped = true;
-					currentXAxis = endPos_1.x - startPos.x;
-					float yAx = endPos_1.y - startPos.y;
+					currentXAxis = endPos.x - startPos.x;
+					float yAx = endPos.y - startPos.y;
 					// A swipe only counts if it is mostly horizontal, so a vertical drag does not
 					// change the page.
 					if(Mathf.Abs(currentXAxis) > Mathf.Abs(yAx)){
@@ -851,7 +851,7 @@ public class GUIManager : MonoBehaviour {
 			{
 				currentUI = MainGUI.Pause;
 				managerAudio.PlayEffect(SoundEffect.Button);
-			}else if(canLauchMissile && missile.HitTest(pos)){
+			}else if(canLaunchMissile && missile.HitTest(pos)){
 				if(Time.time - lastMissileFireTime > 0.7f){
 					managerEnemy.LaunchMissile();
 				}
