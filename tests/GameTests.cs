@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J5, J9-J12, J14: the game.
+// The game: play, fire, missiles, pause, game over and a cleared level.
 public class GameTests : Scene
 {
 	[Fact]

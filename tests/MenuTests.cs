@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J1-J4, J6-J8 unpaid, J15, J16: the menus.
+// The menus, with the store unpaid: start, main menu, settings, plane selection, locked planes, purchases, restore, ads and the menu character.
 public class MenuTests : Scene
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J7 paid, J8, J13: the store pays because each test makes it.
+// Paid purchases, restore and more lives: the store pays because each test makes it.
 public class PurchaseTests : Scene
 {
 	[Fact]
